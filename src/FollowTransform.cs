@@ -1,0 +1,23 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class FollowTransform : MonoBehaviour
+{
+    public Transform targetTransform;
+    public bool faceForward;
+    private Transform thisTransform;
+    
+    public virtual void Start ()
+    {
+        thisTransform = transform;
+    }
+    
+    public virtual void Update ()
+    {
+        // Position is copied every frame. Rotation is matched only in its forward direction, and
+        // only when faceForward is set.
+        thisTransform.position = targetTransform.position;
+        if (faceForward) thisTransform.forward = targetTransform.forward;
+    }
+}
