@@ -46,6 +46,6 @@ public abstract class GameTest {
 	// A new save, with the main menu's pop-ups closed.
 	protected void NewGame(string name = "Ann") {
 		Start($"wait 0.1\ntap 1 1\nwait 0.1\ntype Name {name}\nclick NewGame");
-		Do("click Close\nclick Close\nclick Close");
+		Do("wait 0.1\nclick Close\nclick Close\nclick Close\nwait 0.1");
 	}
 }
