@@ -106,13 +106,13 @@ public static class Program {
 		if (image != null && image.sprite != null) sb.Append(" image ").Append(image.sprite.name);
 		var audio = o.GetComponent<AudioSource>();
 		if (audio != null) sb.Append($" volume {audio.volume:0.##}");
-		if (!inCanvas) {
+		var camera = o.GetComponent<Camera>();
+		if (!inCanvas && camera == null) {
 			var cam = Camera.main;
 			Vector3 p = gt != null ? Vector3.Scale(o.transform.position, new Vector3(Screen.width, Screen.height, 1))
 				: cam != null ? cam.WorldToScreenPoint(o.transform.position) : o.transform.position;
 			sb.Append(" at ").Append(V(new Vector3(p.x, p.y, 0))).Append(" rot ").Append(V(o.transform.eulerAngles)).Append(" scale ").Append(V(o.transform.localScale));
 		}
-		var camera = o.GetComponent<Camera>();
 		if (camera != null && camera.projectionChanged) sb.Append(" projection ").Append(camera.projectionMatrix);
 		sb.Append('\n');
 		for (int i = 0; i < o.transform.childCount; i++) Show(o.transform.GetChild(i).gameObject, depth + 1, inCanvas, sb);

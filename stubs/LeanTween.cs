@@ -99,7 +99,7 @@ public static class LeanTween {
 				return t <= 0 ? 0 : t >= 1 ? 1 : Mathf.Pow(2, -10 * t) * (float)Math.Sin((t * 10 - 0.75f) * 2 * Math.PI / 3) + 1;
 			case LeanTweenType.punch:
 				// Out to the target and back, swinging past the start a little less each time.
-				return (float)Math.Sin(t * 5 * Math.PI) * (1 - t) * (1 - t) / 0.81f;
+				return (float)(Math.Sin(t * 5 * Math.PI) * Math.Pow(1 - t, 6) / Math.Pow(0.9, 6));
 		}
 		return t;
 	}
