@@ -88,6 +88,12 @@ public static class Scenes {
 		return box;
 	}
 
+	static (GameObject, Transform) LoadingAndPopUp(Transform canvas) {
+		var loading = Txt("Loading", canvas, "Loading...").gameObject;
+		loading.SetActive(false);
+		return (loading, PopUp(canvas).transform);
+	}
+
 	static Transform Message(Transform prefabs) {
 		var m = Ui("Message", prefabs, typeof(Text), typeof(UI_textMsg));
 		m.tag = "Message";
@@ -185,9 +191,7 @@ public static class Scenes {
 		Btn("Options", canvas, menu.ButtonOptions, true);
 		Btn("LogOut", canvas, menu.ButtonLogOut, true);
 		Btn("UnlockAll", canvas, menu.ButtonUnlockAll, true);
-		menu.loadingScreen = Txt("Loading", canvas, "Loading...").gameObject;
-		menu.loadingScreen.SetActive(false);
-		menu.UI_popup = PopUp(canvas).transform;
+		(menu.loadingScreen, menu.UI_popup) = LoadingAndPopUp(canvas);
 		Music();
 		MainCamera();
 	}
@@ -313,9 +317,7 @@ public static class Scenes {
 		menu.UI_ltText = stats.Select(n => Txt(n, menu.UI_ltStats.transform)).ToArray();
 		Btn("Stats", canvas, menu.ButtonToggleStats, true);
 		Btn("Back", canvas, menu.ButtonBack, true);
-		menu.loadingScreen = Txt("Loading", canvas, "Loading...").gameObject;
-		menu.loadingScreen.SetActive(false);
-		menu.UI_popup = PopUp(canvas).transform;
+		(menu.loadingScreen, menu.UI_popup) = LoadingAndPopUp(canvas);
 		Music();
 		MainCamera();
 	}
