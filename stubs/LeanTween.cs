@@ -32,7 +32,7 @@ public static class LeanTween {
 	public static void init(int maxSimultaneousTweens) { }
 
 	static LTDescr Add(GameObject obj, float time, Action begin, Action<float> apply) {
-		if (tweens.Count == 0 || Engine.update == null) { tweens.Clear(); Engine.update = Update; }
+		if (Engine.update == null) { tweens.Clear(); Engine.update = Update; }
 		var d = new LTDescr { obj = obj, time = time, begin = begin, apply = apply };
 		tweens.Add(d);
 		return d;
@@ -46,23 +46,16 @@ public static class LeanTween {
 		return Add(obj, time, () => from = obj.transform.eulerAngles, r => obj.transform.eulerAngles = from + (to - from) * r);
 	}
 
-	public static LTDescr scale(LTRect rect, Vector2 to, float time) {
+	static LTDescr TweenRect(Vector2 to, float time, Func<Vector2> get, Action<Vector2> set) {
 		Vector2 from = Vector2.zero;
-		return Add(null, time, () => from = new Vector2(rect.rect.width, rect.rect.height), r => {
-			Vector2 v = from + (to - from) * r;
-			rect.rect.width = v.x;
-			rect.rect.height = v.y;
-		});
+		return Add(null, time, () => from = get(), r => set(from + (to - from) * r));
 	}
 
-	public static LTDescr move(LTRect rect, Vector2 to, float time) {
-		Vector2 from = Vector2.zero;
-		return Add(null, time, () => from = new Vector2(rect.rect.x, rect.rect.y), r => {
-			Vector2 v = from + (to - from) * r;
-			rect.rect.x = v.x;
-			rect.rect.y = v.y;
-		});
-	}
+	public static LTDescr scale(LTRect rect, Vector2 to, float time) =>
+		TweenRect(to, time, () => new Vector2(rect.rect.width, rect.rect.height), v => { rect.rect.width = v.x; rect.rect.height = v.y; });
+
+	public static LTDescr move(LTRect rect, Vector2 to, float time) =>
+		TweenRect(to, time, () => new Vector2(rect.rect.x, rect.rect.y), v => { rect.rect.x = v.x; rect.rect.y = v.y; });
 
 	// The path is read as cubic bezier segments of four points: start, two controls, end.
 	public static LTDescr moveLocal(GameObject obj, Vector3[] path, float time) {

@@ -33,7 +33,6 @@ namespace UnityEngine {
 
 	public class AudioSource : Behaviour {
 		public float volume = 1;
-		public AudioClip clip;
 		public void PlayOneShot(AudioClip clip) { }
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
 	}

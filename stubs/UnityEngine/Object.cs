@@ -63,8 +63,6 @@ namespace UnityEngine {
 		public string tag = "Untagged";
 		public Transform transform { get; private set; }
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name, params Type[] types) {
 			this.name = name;
 			transform = (Transform)Add(Array.IndexOf(types, typeof(RectTransform)) >= 0 ? typeof(RectTransform) : typeof(Transform));

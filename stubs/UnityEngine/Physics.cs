@@ -7,14 +7,11 @@ namespace UnityEngine {
 	public class Rigidbody2D : Component {
 		public Vector2 velocity;
 		public float gravityScale = 1;
-		public float mass = 1;
 		internal Vector2 force;
 		public void AddForce(Vector2 f) => force += f;
 	}
 
-	public class Collider2D : Behaviour {
-		public bool isTrigger;
-	}
+	public class Collider2D : Behaviour { }
 
 	public class CircleCollider2D : Collider2D {
 		public float radius = 0.5f;
@@ -29,25 +26,24 @@ namespace UnityEngine {
 		public static Vector2 gravity = new Vector2(0, -9.81f);
 		static HashSet<(CircleCollider2D, CircleCollider2D)> touching = new HashSet<(CircleCollider2D, CircleCollider2D)>();
 
-		static List<CircleCollider2D> Circles() => Engine.Live().OfType<CircleCollider2D>().ToList();
-
 		static bool Overlap(Vector2 c, float r, CircleCollider2D col) => ((Vector2)col.transform.position - c).sqrMagnitude <= (r + col.WorldRadius) * (r + col.WorldRadius);
 
-		public static Collider2D[] OverlapCircleAll(Vector2 point, float radius) => Circles().Where(c => Overlap(point, radius, c)).ToArray();
+		public static Collider2D[] OverlapCircleAll(Vector2 point, float radius) => Engine.Live().OfType<CircleCollider2D>().Where(c => Overlap(point, radius, c)).ToArray();
 
 		internal static void Step(float dt) {
-			foreach (var c in Engine.Live()) {
+			var live = Engine.Live().ToList();
+			foreach (var c in live) {
 				if (c is Rigidbody2D rb) {
-					rb.velocity += (gravity * rb.gravityScale + rb.force / rb.mass) * dt;
+					rb.velocity += (gravity * rb.gravityScale + rb.force) * dt;
 					rb.force = Vector2.zero;
 					rb.transform.position += (Vector3)(rb.velocity * dt);
 				} else if (c is Rigidbody b) {
-					b.velocity += b.force / b.mass * dt;
+					b.velocity += b.force * dt;
 					b.force = Vector3.zero;
 					b.transform.position += b.velocity * dt;
 				}
 			}
-			var circles = Circles();
+			var circles = live.OfType<CircleCollider2D>().ToList();
 			var now = new HashSet<(CircleCollider2D, CircleCollider2D)>();
 			for (int i = 0; i < circles.Count; i++)
 				for (int j = i + 1; j < circles.Count; j++) {
@@ -65,7 +61,6 @@ namespace UnityEngine {
 
 	public class Rigidbody : Component {
 		public Vector3 velocity;
-		public float mass = 1;
 		internal Vector3 force;
 		public void AddForce(Vector3 f) => force += f;
 	}
