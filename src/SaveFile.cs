@@ -219,7 +219,7 @@ public class SaveFile
 	{
 		if (energy < 99)
 		{
-			energy += amount;
+			energy = Math.Min(energy + amount, 99);
 		}
 	}
 

@@ -342,9 +342,7 @@ public class Topic
 				val = lvl / 2f;
 				totalTime = (lvl + 1) * 60 * mAlien; 
 				description = "Reduces the total research time by %" + val + " for all topics.";
-				// The preview adds a whole 1 while each level adds only 0.5, so at lvl 3 it shows
-				// 2.5 where lvl 4 gives 2.
-				if (lvl != maxLvl) description += "\n[ Next Level: %" + (val + 1) + " ]";
+				if (lvl != maxLvl) description += "\n[ Next Level: %" + (val + 0.5f) + " ]";
 				color = 5;
 				break;
 				

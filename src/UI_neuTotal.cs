@@ -75,7 +75,7 @@ public class UI_neuTotal : MonoBehaviour {
 				float theTime = sScript.saveTable[activeIndex].autoTimer;
 				// Example: an autoTimer of 125.4 shows "2:05".
 				string minutes = Mathf.Floor(theTime / 60).ToString ("0");
-				string seconds = (theTime % 60).ToString ("00");
+				string seconds = Mathf.Floor(theTime % 60).ToString ("00");
 				autoText.text = string.Format("{0:00}:{1:00}", minutes, seconds);
 			}
 			else{
@@ -107,7 +107,7 @@ public class UI_neuTotal : MonoBehaviour {
 		}
 		
 		//hide the free neu "+5" text stuff
-		if(plusRect.gameObject){
+		if(plusRect.gameObject.activeSelf){
 			//move up > 20px/s
 			plusRect.anchoredPosition = new Vector2( plusRect.anchoredPosition.x , plusRect.anchoredPosition.y + (20*Time.deltaTime));
 			

@@ -33,14 +33,14 @@ public class UI_timer : MonoBehaviour {
 			// saved cdTimer.
 			theTime = playerScript.sessTimer;
 			string minutes = Mathf.Floor(theTime / 60).ToString ("0");
-			string seconds = (theTime % 60).ToString ("00");
-			// Example: 95.7 seconds shows "1:36".
+			string seconds = Mathf.Floor(theTime % 60).ToString ("00");
+			// Example: 95.7 seconds shows "1:35".
 			text.text = string.Format("{0:00}:{1:00}", minutes, seconds);
 		}
 		else if(sScript!=null){
 			theTime = sScript.saveTable[activeIndex].cdTimer;
 			string minutes = Mathf.Floor(theTime / 60).ToString ("0");
-			string seconds = (theTime % 60).ToString ("00");
+			string seconds = Mathf.Floor(theTime % 60).ToString ("00");
 			text.text = string.Format("{0:00}:{1:00}", minutes, seconds);
 		}
 		else{

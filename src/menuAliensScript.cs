@@ -385,7 +385,7 @@ public class menuAliensScript : MonoBehaviour
 			nextAlienCost = nextAlienCost - (int) nextAlienRebate;
 	
 			for (int i=0; i<sScript.saveTable[activeIndex].colony.Count; i++)
-				colNps[i] = (uint) (sScript.saveTable[activeIndex].colony[i] * sScript.saveTable[activeIndex].GetMulti(i));
+				colNps[i] = (ulong) sScript.saveTable[activeIndex].colony[i] * (ulong) sScript.saveTable[activeIndex].GetMulti(i);
         }
         
 	}
@@ -557,10 +557,10 @@ public class menuAliensScript : MonoBehaviour
         {
 			for (int i = 0; i < amount; i++)
 			{
-				// All three limits must hold for each unit: enough neu for the current step cost,
-				// enough colonists of the selected colour, and at most 300 of this type. The loop
-				// stops at the first unit that fails, so a x10 or x100 press can partly succeed.
-				if (sScript.saveTable[activeIndex].neu >= nextCost[type] && sScript.saveTable[activeIndex].alienTotal[pageNum] >= cons.alienCost[type] && sScript.saveTable[activeIndex].colony[type] + 1 <= 300)
+				// All four limits must hold for each unit: enough neu for the current step cost,
+				// enough colonists of the selected colour, at most 300 of this type and one of type 7.
+				// The loop stops at the first unit that fails, so a x10 or x100 press can partly succeed.
+				if (sScript.saveTable[activeIndex].neu >= nextCost[type] && sScript.saveTable[activeIndex].alienTotal[pageNum] >= cons.alienCost[type] && sScript.saveTable[activeIndex].colony[type] + 1 <= 300 && !(type == 7 && sScript.saveTable[activeIndex].colony[type] > 0))
 				{
 					sScript.saveTable[activeIndex].neu = sScript.saveTable[activeIndex].neu - nextCost[type];
 					sScript.saveTable[activeIndex].stats.AddSpentNeu(nextCost[type]);

@@ -119,6 +119,7 @@ public class menuLoadScript : MonoBehaviour {
 		isNewGame = false;
 		isDeleting = false;
 		isConfirming = false;
+		selectedFile = string.Empty;
 	}
 
 	/// <summary>

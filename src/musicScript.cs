@@ -18,7 +18,7 @@ public class musicScript : MonoBehaviour {
 			else
 				theMusic.volume = maxVolume;
 		else
-			AudioListener.volume = maxVolume;
+			theMusic.volume = maxVolume;
 	}
 
 	// Update is called once per frame
@@ -29,6 +29,6 @@ public class musicScript : MonoBehaviour {
 			else
 				theMusic.volume = maxVolume;
 		else
-			AudioListener.volume = maxVolume;
+			theMusic.volume = maxVolume;
 	}
 }

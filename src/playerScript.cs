@@ -286,6 +286,7 @@ public class playerScript : MonoBehaviour
 			sessTimer=sessTimer+sScript.saveTable[activeIndex].research[13].val; //time limit
 		}
 		
+		powerBonus = 0;
 		if(sScript.saveTable[activeIndex].research[14].lvl>0)
 		{
 			powerBonus = (int)sScript.saveTable[activeIndex].research[14].val;

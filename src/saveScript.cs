@@ -433,7 +433,8 @@ public class saveScript : MonoBehaviour {
 		if(isNeuDoubled)								//2x50NEU
 			neuGained	*=	2;
 		saveTable[activeIndex].GainNeu(neuGained);
-		for(int i = 0; i < 5; i++){
+		for(int n = 0; n < 5; n++){
+			int i = (setColor >= 0) ? (setColor + 1 + n) % 5 : n;	//a set color comes last, after all its rolls are added
 			int rand = Random.Range(minA,maxA);//Giving between 8 and 30 aliens a tick
 			if(isAliensDoubled)//2x50 aliens
 				rand	*=	2;

@@ -44,6 +44,11 @@ public class MenuAliensTests : GameTest {
 		Active.colony[1] = 299;
 		Do("wait 3.5\nclick Button_10 2\nwait 0.1");
 		Assert.Equal(300, Active.colony[1]);
+		Active.colony[7] = 0;
+		int aliens = Active.alienTotal[0];
+		Do("wait 3.5\nclick Button_10 8\nwait 0.1");
+		Assert.Equal(1, Active.colony[7]);
+		Assert.Equal(aliens - cons.alienCost[7], Active.alienTotal[0]);
 	}
 
 	[Fact]

@@ -116,6 +116,12 @@ public class MenuMainTests : GameTest {
 		Assert.True(BigInteger.ToInt32(Active.neu) >= neu + 15000);
 		string[] colors = { "Yellow", "Green", "Purple", "Red", "Blue" };
 		for (int i = 0; i < 5; i++) Assert.Contains($"Auto{colors[i]} \"{Active.alienTotal[i]}\"", screen);
+		for (int i = 0; i < 5; i++) Active.alienTotal[i] = 0;
+		Active.research[4].lvl = 1;
+		Active.autoTimer = 0.5f;
+		Do("wait 1");
+		Assert.InRange(Active.alienTotal[0], 5 * 8, 5 * 30);
+		Assert.Equal(Active.alienTotal[0], Active.alienTotal.Sum());
 	}
 
 	[Fact]

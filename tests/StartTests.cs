@@ -43,7 +43,7 @@ public class StartTests : GameTest {
 		Assert.Contains("ConfirmText \"You are about to delete\\n the chosen save file...\\n\\nAnn", Do("show"));
 		Do("click Delete\nwait 0.1");
 		Assert.Equal(new[] { "Colony 1" }, Save.saveTable.Select(s => s.name));
-		Do("click Delete\nclick Slot1\nclick Cancel\nclick Delete\nwait 0.1");
+		Do("click Delete\nclick Slot1\nclick Cancel\nclick Delete\nclick Delete\nwait 0.1");
 		Assert.Single(Save.saveTable);
 	}
 
