@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript;
-using UnityScript.Lang;
 
 [Serializable]
 public class SaveFile
@@ -42,15 +39,9 @@ public class SaveFile
 
 	public SaveFile()
 	{
-		colony = new List<int>();
-		alienTotal = new List<int>();
-		prestige = new List<int>();
 		aliensBought = new List<BigInteger>();
-		tutorial = new int[cons.totalTutorials];
-		achieve = new List<Achievement>();
-		research = new List<Topic>();
 		name = string.Empty;
-		neu = (BigInteger)0;
+		neu = 0;
 		colony = new List<int>();
 		alienTotal = new List<int>();
 		cdTimer = 0f;
@@ -75,22 +66,22 @@ public class SaveFile
 		{
 			colony.Add(0);
 		}
-		for (int j = 0; j < 5; j++)
+		for (int i = 0; i < 5; i++)
 		{
 			alienTotal.Add(0);
-			aliensBought.Add((BigInteger)0);
+			aliensBought.Add(0);
 		}
-		for (int k = 0; k < tutorial.Length; k++)
+		for (int i = 0; i < tutorial.Length; i++)
 		{
-			tutorial[k] = 0;
+			tutorial[i] = 0;
 		}
-		for (int l = 0; l < cons.totalTopics; l++)
+		for (int i = 0; i < cons.totalTopics; i++)
 		{
-			research.Add(new Topic(l));
+			research.Add(new Topic(i));
 		}
-		for (int m = 0; m < cons.totalAchieve; m++)
+		for (int i = 0; i < cons.totalAchieve; i++)
 		{
-			achieve.Add(new Achievement(m));
+			achieve.Add(new Achievement(i));
 		}
 	}
 
@@ -107,34 +98,31 @@ public class SaveFile
 				research.Add(new Topic(i));
 			}
 		}
-		for (int j = 0; j < cons.totalAchieve; j++)
+		for (int i = 0; i < cons.totalAchieve; i++)
 		{
-			if (j < achieve.Count)
+			if (i < achieve.Count)
 			{
-				achieve[j].SetVars(j);
+				achieve[i].SetVars(i);
 			}
 			else
 			{
-				achieve.Add(new Achievement(j));
+				achieve.Add(new Achievement(i));
 			}
 		}
 	}
 
 	public virtual void UpdateLists()
 	{
-		Stats stats = this.stats;
-		this.stats = new Stats();
-		this.stats = stats;
-		int[] array = tutorial;
-		int num = array.Length;
+		int[] oldTutorial = tutorial;
+		int count = oldTutorial.Length;
 		tutorial = new int[cons.totalTutorials];
-		if (num >= cons.totalTutorials)
+		if (count >= cons.totalTutorials)
 		{
-			num = cons.totalTutorials;
+			count = cons.totalTutorials;
 		}
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < count; i++)
 		{
-			tutorial[i] = array[i];
+			tutorial[i] = oldTutorial[i];
 		}
 		if (rank > 8)
 		{
@@ -194,7 +182,7 @@ public class SaveFile
 		{
 			if (research[17].lvl > 0)
 			{
-				research[theID].timeleft = (float)research[theID].totalTime - (float)research[theID].totalTime * research[17].val * 0.01f;
+				research[theID].timeleft = research[theID].totalTime - research[theID].totalTime * research[17].val * 0.01f;
 			}
 			else
 			{
@@ -206,7 +194,7 @@ public class SaveFile
 	public virtual void GainAliens(int color, int amount)
 	{
 		alienTotal[color] = alienTotal[color] + amount;
-		stats.AddTotalAliens((BigInteger)amount);
+		stats.AddTotalAliens(amount);
 	}
 
 	public virtual void GainNeu(BigInteger amount)
@@ -225,7 +213,7 @@ public class SaveFile
 
 	public virtual int GetMulti(int index)
 	{
-		float num = default(float);
+		float factor = 0f;
 		int result;
 		if (index == 0)
 		{
@@ -235,8 +223,8 @@ public class SaveFile
 		{
 			if (research[18].lvl > 0)
 			{
-				num = (float)colony[0] * 0.1f;
-				result = (int)(5f + (float)research[18].ValAsInt() * num);
+				factor = colony[0] * 0.1f;
+				result = (int)(5f + research[18].ValAsInt() * factor);
 			}
 			else
 			{
@@ -251,8 +239,8 @@ public class SaveFile
 		{
 			if (research[20].lvl > 0)
 			{
-				num = research[20].val * 4f * 0.01f;
-				result = UnityBuiltins.parseInt(25f + 25f * num);
+				factor = research[20].val * 4f * 0.01f;
+				result = (int)(25f + 25f * factor);
 			}
 			else
 			{
@@ -263,8 +251,8 @@ public class SaveFile
 		{
 			if (research[21].lvl > 0)
 			{
-				num = (int)BigInteger.ToUInt32((BigInteger)(colony[3] / 8));
-				result = (int)(50f + (float)research[21].ValAsInt() * num);
+				factor = colony[3] / 8;
+				result = (int)(50f + research[21].ValAsInt() * factor);
 			}
 			else
 			{
@@ -275,8 +263,8 @@ public class SaveFile
 		{
 			if (research[22].lvl > 0)
 			{
-				num = research[22].val * 0.01f;
-				result = UnityBuiltins.parseInt(100f + 100f * num);
+				factor = research[22].val * 0.01f;
+				result = (int)(100f + 100f * factor);
 			}
 			else
 			{
@@ -287,8 +275,8 @@ public class SaveFile
 		{
 			if (research[23].lvl > 0)
 			{
-				num = research[23].val * 0.01f;
-				result = UnityBuiltins.parseInt(400f + 400f * num);
+				factor = research[23].val * 0.01f;
+				result = (int)(400f + 400f * factor);
 			}
 			else
 			{
@@ -297,18 +285,18 @@ public class SaveFile
 		}
 		else
 		{
-			result = ((index != 7) ? 2 : ((research[24].lvl <= 0) ? 99999 : ((int)(99999f + (float)(alienTotal[0] + alienTotal[1] + alienTotal[2] + alienTotal[3] + alienTotal[4]) * research[24].val))));
+			result = ((index != 7) ? 2 : ((research[24].lvl <= 0) ? 99999 : ((int)(99999f + (alienTotal[0] + alienTotal[1] + alienTotal[2] + alienTotal[3] + alienTotal[4]) * research[24].val))));
 		}
 		return result;
 	}
 
 	public virtual int GetHighestColonyType()
 	{
-		for (int num = 7; num >= 0; num--)
+		for (int type = 7; type >= 0; type--)
 		{
-			if (colony[num] > 0)
+			if (colony[type] > 0)
 			{
-				return num + 2;
+				return type + 2;
 			}
 		}
 		return 1;
@@ -321,26 +309,26 @@ public class SaveFile
 
 	public virtual void NpsCalc()
 	{
-		ulong num = 0uL;
-		int num2 = 0;
+		ulong total = 0uL;
+		int totalColonies = 0;
 		for (int i = 0; i < colony.Count; i++)
 		{
-			num = (ulong)((long)num + (long)BigInteger.ToUInt64((BigInteger)colony[i]) * GetMulti(i));
+			total = (ulong)((long)total + (long)BigInteger.ToUInt64(colony[i]) * GetMulti(i));
 			if (research[39].lvl > 0)
 			{
-				num2 += colony[i];
+				totalColonies += colony[i];
 			}
 		}
 		if (research[39].lvl > 0)
 		{
-			float num3 = (long)num * (research[39].val * (float)UnityBuiltins.parseInt(num2 / 100) * 0.01f);
-			num = (ulong)((long)num + num3);
+			float bonus = (long)total * (research[39].val * (totalColonies / 100) * 0.01f);
+			total = (ulong)((long)total + bonus);
 		}
 		if (GetRankBonus(rank) > 0)
 		{
-			num = (ulong)((long)num + (long)num * (GetRankBonus(rank) * 0.01f));
+			total = (ulong)((long)total + (long)total * (GetRankBonus(rank) * 0.01f));
 		}
-		nps = (BigInteger)num;
+		nps = total;
 	}
 
 	public virtual void NeuTick()
@@ -348,19 +336,19 @@ public class SaveFile
 		GainNeu(nps);
 		if (research[19].lvl > 0)
 		{
-			float num = UnityBuiltins.parseFloat(colony[2]) / 10f * 0.01f;
-			if (UnityEngine.Random.value <= num)
+			float chance = colony[2] / 10f * 0.01f;
+			if (UnityEngine.Random.value <= chance)
 			{
-				int num2 = UnityEngine.Random.Range(0, 5);
-				GainAliens(num2, 1);
-				UI_neuTotal.freeColor = num2;
+				int color = UnityEngine.Random.Range(0, 5);
+				GainAliens(color, 1);
+				UI_neuTotal.freeColor = color;
 			}
 			else
 			{
 				UI_neuTotal.freeColor = -1;
 			}
 		}
-		stats.AddTotalTicks((BigInteger)1);
+		stats.AddTotalTicks(1);
 		UI_neuTotal.isTick = true;
 	}
 
@@ -375,18 +363,17 @@ public class SaveFile
 
 	public virtual void Prestige(int color)
 	{
-		int num = 1;
-		num = neu.ToString().Length - 7;
-		UnityEngine.Debug.Log((string)RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Digits = ", neu.ToString().Length), " gainedDM = "), num));
-		if (num < 1)
+		int gainedDM = neu.ToString().Length - 7;
+		UnityEngine.Debug.Log("Digits = " + neu.ToString().Length + " gainedDM = " + gainedDM);
+		if (gainedDM < 1)
 		{
-			num = 1;
+			gainedDM = 1;
 		}
-		num += GetTotalPrestige();
-		UnityEngine.Debug.Log((string)RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("shifts = ", GetTotalPrestige()), " gainedDM = "), num));
+		gainedDM += GetTotalPrestige();
+		UnityEngine.Debug.Log("shifts = " + GetTotalPrestige() + " gainedDM = " + gainedDM);
 		prestige[color] = prestige[color] + 1;
-		dm += num;
-		neu = (BigInteger)0;
+		dm += gainedDM;
+		neu = 0;
 		colony = new List<int>();
 		cdTimer = 0f;
 		for (int i = 0; i < 8; i++)
@@ -394,7 +381,7 @@ public class SaveFile
 			colony.Add(0);
 		}
 		stats.AddTotalShifts(1);
-		UnityEngine.Debug.Log(RuntimeServices.op_Addition("Prestiged at color : ", color));
+		UnityEngine.Debug.Log("Prestiged at color : " + color);
 	}
 
 	public virtual int GetRankBonus(int rank)
@@ -414,30 +401,29 @@ public class SaveFile
 
 	public virtual int GetTotalResearch()
 	{
-		int num = 0;
+		int total = 0;
 		for (int i = 0; i < research.Count; i++)
 		{
-			num += research[i].lvl;
+			total += research[i].lvl;
 		}
-		return num;
+		return total;
 	}
 
 	public virtual int GetTotalPrestige()
 	{
-		int num = 0;
+		int total = 0;
 		for (int i = 0; i < prestige.Count; i++)
 		{
-			num += prestige[i];
+			total += prestige[i];
 		}
-		return num;
+		return total;
 	}
 
 	public virtual void AdResults(string func)
 	{
 		if (UnityAdsHelper.myResult > 0)
 		{
-			string text = func;
-			if (text == "reset")
+			if (func == "reset")
 			{
 				GainEnergy(2);
 			}
