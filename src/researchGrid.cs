@@ -1,11 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityScript;
-using UnityScript.Lang;
 
 [Serializable]
 public class researchGrid : MonoBehaviour
@@ -29,7 +26,7 @@ public class researchGrid : MonoBehaviour
 	public virtual void Awake()
 	{
 		saveObject = GameObject.Find("Save");
-		if ((bool)saveObject)
+		if (saveObject)
 		{
 			sScript = (saveScript)saveObject.transform.GetComponent(typeof(saveScript));
 			activeIndex = PlayerPrefs.GetInt("ActiveIndex");
@@ -64,7 +61,7 @@ public class researchGrid : MonoBehaviour
 			end = cons.totalTopics;
 			page = 0;
 		}
-		if ((bool)sScript)
+		if (sScript)
 		{
 			List<Topic> topics = sScript.saveTable[activeIndex].research;
 			int i = start;
@@ -72,26 +69,24 @@ public class researchGrid : MonoBehaviour
 			{
 				if (topics[i].isLocked)
 				{
-					Transform transform = (Transform)UnityEngine.Object.Instantiate(lockedPrefab, cellPrefab.position, cellPrefab.rotation);
-					transform.SetParent(base.gameObject.transform);
-					Transform transform2 = (Transform)((RectTransform)transform.GetComponent(typeof(RectTransform))).transform;
-					transform2.localScale = new Vector3(1f, 1f, 1f);
+					Transform lockedCell = (Transform)UnityEngine.Object.Instantiate(lockedPrefab, cellPrefab.position, cellPrefab.rotation);
+					lockedCell.SetParent(base.gameObject.transform);
+					lockedCell.GetComponent(typeof(RectTransform)).transform.localScale = new Vector3(1f, 1f, 1f);
 				}
 				else
 				{
-					Transform transform3 = (Transform)UnityEngine.Object.Instantiate(cellPrefab, cellPrefab.position, cellPrefab.rotation);
-					transform3.SetParent(base.gameObject.transform);
-					cellScript cScript = (cellScript)transform3.GetComponent(typeof(cellScript));
+					Transform cell = (Transform)UnityEngine.Object.Instantiate(cellPrefab, cellPrefab.position, cellPrefab.rotation);
+					cell.SetParent(base.gameObject.transform);
+					cellScript cScript = (cellScript)cell.GetComponent(typeof(cellScript));
 					cScript.SetID(i);
-					Transform transform4 = (Transform)((RectTransform)transform3.GetComponent(typeof(RectTransform))).transform;
-					transform4.localScale = new Vector3(1f, 1f, 1f);
+					cell.GetComponent(typeof(RectTransform)).transform.localScale = new Vector3(1f, 1f, 1f);
 				}
 				yield return null;
 				i++;
 			}
-			int num3 = topics.Count * 130 / -2;
+			int centerY = topics.Count * 130 / -2;
 			Vector2 anchoredPosition = rect.anchoredPosition;
-			anchoredPosition.y = num3;
+			anchoredPosition.y = centerY;
 			rect.anchoredPosition = anchoredPosition;
 		}
 		isWorking = false;
@@ -99,13 +94,12 @@ public class researchGrid : MonoBehaviour
 
 	public virtual void KillCells()
 	{
-		GameObject[] array = null;
-		array = GameObject.FindGameObjectsWithTag("research cell");
-		if (array.Length > 0)
+		GameObject[] cells = GameObject.FindGameObjectsWithTag("research cell");
+		if (cells.Length > 0)
 		{
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < cells.Length; i++)
 			{
-				UnityEngine.Object.Destroy(array[i]);
+				UnityEngine.Object.Destroy(cells[i]);
 			}
 		}
 	}
