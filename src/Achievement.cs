@@ -1,8 +1,6 @@
-using Boo.Lang;
 using System;
 using System.Runtime.CompilerServices;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// One catalogue entry; the id-taking constructor fills name and description from a fixed table of

@@ -1,7 +1,5 @@
 using System;
-using Boo.Lang;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class MoveLocalCurveJS : MonoBehaviour{
@@ -34,7 +32,7 @@ public class MoveLocalCurveJS : MonoBehaviour{
 	}
 
 	public virtual void OnGUI(){
-		GUI.Label( new Rect(0.03f*Screen.width,0.03f*Screen.height,0.5f*Screen.width,0.3f*Screen.height), Boo.Lang.Runtime.RuntimeServices.op_Addition("useEstimatedTime:" , useEstimatedTime) );
+		GUI.Label( new Rect(0.03f*Screen.width,0.03f*Screen.height,0.5f*Screen.width,0.3f*Screen.height), "useEstimatedTime:" + useEstimatedTime );
 	}
 
 	public virtual void Update(){
