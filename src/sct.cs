@@ -26,7 +26,7 @@ public class sct : MonoBehaviour
         // restarts at 1 whatever colour was passed.
         var alpha = 1;
         var startColor = txt.color;
-        var startAlpha = startColor.a = alpha;
+        startColor.a = alpha;
         txt.color = startColor;
     }
     
@@ -34,26 +34,26 @@ public class sct : MonoBehaviour
     {
         var newY = rect.anchoredPosition.y + 20 * Time.deltaTime;
         var anchored = rect.anchoredPosition;
-        var anchoredY = anchored.y = newY;
+        anchored.y = newY;
         rect.anchoredPosition = anchored;
         // At 0.75 per second a text starting at alpha 1 lasts about 1.33 s and rises about 27
         // units.
         var newAlpha = txt.color.a - 0.75f * Time.deltaTime;
         var fadedColor = txt.color;
-        var fadedAlpha = fadedColor.a = newAlpha;
+        fadedColor.a = newAlpha;
         txt.color = fadedColor;
         // Removed once alpha reaches zero or below.
         if (!(txt.color.a > 0)) Destroy(gameObject);
     }
     
-    public virtual void SetText ( System.String theText,   Color theColor,   System.Int32 theSize )
+    public virtual void SetText ( string theText,   Color theColor,   int theSize )
     {
         txt.text = theText;
         txt.color = theColor;
         txt.fontSize = theSize;
     }
     
-    public virtual void SetPos ( Vector2 pos,   System.Boolean isClamped )
+    public virtual void SetPos ( Vector2 pos,   bool isClamped )
     {
         var pos2 = new Vector2();
         var canvasRect = theCanvas.GetComponent(typeof(RectTransform)) as RectTransform;

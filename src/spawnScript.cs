@@ -88,49 +88,49 @@ public class spawnScript : MonoBehaviour
     
     public virtual void SpawnEnemy ()
     {
-        var tEnemy = new int();
+        int enemyIndex;
         // -1 picks a random prefab. Any other value is used directly as an index into
         // enemyObjects.
-        if (playerScript.setColor == -1) tEnemy = UnityEngine.Random.Range(0, enemyObjects.Length);
-        else tEnemy = playerScript.setColor;
-        var blark = Instantiate(enemyObjects[tEnemy], new Vector3(posNextX, transform.position.y, 0), enemyObjects[tEnemy].transform.rotation) as Transform;
-        var currentEnemy = blark.transform.GetComponent(typeof(enemyScript)) as enemyScript;
+        if (playerScript.setColor == -1) enemyIndex = UnityEngine.Random.Range(0, enemyObjects.Length);
+        else enemyIndex = playerScript.setColor;
+        var enemy = Instantiate(enemyObjects[enemyIndex], new Vector3(posNextX, transform.position.y, 0), enemyObjects[enemyIndex].transform.rotation) as Transform;
+        var currentEnemy = enemy.transform.GetComponent(typeof(enemyScript)) as enemyScript;
         currentEnemy.SetGravity(randGrav);
     }
     
     public virtual void SpawnPower ()
     {
-        var pTemp = UnityEngine.Random.Range(0, powerObjects.Length);
+        var powerIndex = UnityEngine.Random.Range(0, powerObjects.Length);
         if (isAllSpeed)
         {
             // The perks force fixed indices, so powerObjects needs at least 7 entries.
-            pTemp = 6;
+            powerIndex = 6;
         }
         else if (isAllSize)
         {
-            pTemp = 5;
+            powerIndex = 5;
         }
         else
         {
             // An energy power-up is rerolled half the time, and the reroll may pick it again.
-            if (powerObjects[pTemp].transform.tag == "power energy" && !(UnityEngine.Random.value <= 0.5f)) pTemp = UnityEngine.Random.Range(0, powerObjects.Length);
+            if (powerObjects[powerIndex].transform.tag == "power energy" && !(UnityEngine.Random.value <= 0.5f)) powerIndex = UnityEngine.Random.Range(0, powerObjects.Length);
             // Research drops are rerolled away when nothing is being unlocked, when the target is
             // not locked, or when one is already in the scene. These loops only end if
             // powerObjects holds a non-research entry.
             if (playerScript.unlockID > -1)
             {
-                while (!sScript.saveTable[activeIndex].research[playerScript.unlockID].isLocked && powerObjects[pTemp].transform.tag == "research") pTemp = UnityEngine.Random.Range(0, powerObjects.Length);
+                while (!sScript.saveTable[activeIndex].research[playerScript.unlockID].isLocked && powerObjects[powerIndex].transform.tag == "research") powerIndex = UnityEngine.Random.Range(0, powerObjects.Length);
             }
             else
             {
-                while (playerScript.unlockID == -1 && powerObjects[pTemp].transform.tag == "research") pTemp = UnityEngine.Random.Range(0, powerObjects.Length);
+                while (playerScript.unlockID == -1 && powerObjects[powerIndex].transform.tag == "research") powerIndex = UnityEngine.Random.Range(0, powerObjects.Length);
             }
-            if (powerObjects[pTemp].transform.tag == "research" && GameObject.FindWithTag("research")) 
-                while (powerObjects[pTemp].transform.tag == "research") pTemp = UnityEngine.Random.Range(0, powerObjects.Length);
+            if (powerObjects[powerIndex].transform.tag == "research" && GameObject.FindWithTag("research")) 
+                while (powerObjects[powerIndex].transform.tag == "research") powerIndex = UnityEngine.Random.Range(0, powerObjects.Length);
         }
-        var pTempl = Instantiate(powerObjects[pTemp], new Vector3(posNextX, transform.position.y, 0), powerObjects[pTemp].transform.rotation) as Transform;
+        var power = Instantiate(powerObjects[powerIndex], new Vector3(posNextX, transform.position.y, 0), powerObjects[powerIndex].transform.rotation) as Transform;
         // Power-up prefabs must carry an enemyScript too, for gravity.
-        var currentEnemy = pTempl.transform.GetComponent(typeof(enemyScript)) as enemyScript;
+        var currentEnemy = power.transform.GetComponent(typeof(enemyScript)) as enemyScript;
         currentEnemy.SetGravity(randGrav);
     }
 }
