@@ -17,7 +17,7 @@ public class MoveLocalCurveJS : MonoBehaviour{
 
 	public MoveLocalCurveJS(){
 		// One example only, so the time mode flips on every cycle.
-		exampleFunctions = new Action[]{(Action)this.moveOnACurveExample};
+		exampleFunctions = new Action[]{this.moveOnACurveExample};
 		useEstimatedTime = true;
 	}
 
@@ -37,9 +37,9 @@ public class MoveLocalCurveJS : MonoBehaviour{
 
 	public virtual void Update(){
 		// Uses deltaTime, so the spin stops whenever timeScale is 0.
-		float num = containingSphere.transform.eulerAngles.y + Time.deltaTime * 100;
+		float spinY = containingSphere.transform.eulerAngles.y + Time.deltaTime * 100;
 		Vector3 eulerAngles = containingSphere.transform.eulerAngles;
-		eulerAngles.y = num;
+		eulerAngles.y = spinY;
 		containingSphere.transform.eulerAngles = eulerAngles;
 	}
 
@@ -52,14 +52,14 @@ public class MoveLocalCurveJS : MonoBehaviour{
 		exampleIter = (exampleIter + 1 < exampleFunctions.Length) ? exampleIter + 1 : 0;
 		// 3.05 s outlasts the 3.0 s move; it shares the time mode so it still fires at timeScale
 		// 0.
-		LeanTween.delayedCall( 3.05f, (Action)this.cycleThroughExamples ).setUseEstimatedTime(useEstimatedTime);
+		LeanTween.delayedCall( 3.05f, this.cycleThroughExamples ).setUseEstimatedTime(useEstimatedTime);
 	}
 
 	public virtual void moveOnACurveExample(){
 		Debug.Log( "moveOnACurveExample" );
 		// Two four-point bezier segments: pt3 ends the first and starts the second, and the path
 		// returns to its start.
-		Vector3[] array = new []{ltLogo.transform.localPosition,
+		Vector3[] path = new []{ltLogo.transform.localPosition,
 			pt1.position,
 			pt2.position,
 			pt3.position,
@@ -67,7 +67,7 @@ public class MoveLocalCurveJS : MonoBehaviour{
 			pt4.position,
 			pt5.position,
 			ltLogo.transform.localPosition};
-		LeanTween.moveLocal( ltLogo, array, 3.0f).setEase(LeanTweenType.easeInQuad).setOrientToPath(true).setUseEstimatedTime(useEstimatedTime);
+		LeanTween.moveLocal( ltLogo, path, 3.0f).setEase(LeanTweenType.easeInQuad).setOrientToPath(true).setUseEstimatedTime(useEstimatedTime);
 	}
 
 	public virtual void Main(){

@@ -23,7 +23,7 @@ public class ObliqueNear : MonoBehaviour
     {
         // q is the view-frustum corner opposite the clip plane. Scaling by 2 / dot(plane, q) keeps
         // the far plane passing through it.
-        var q = (projection).inverse * new Vector4(Mathf.Sign(clipPlane.x), Mathf.Sign(clipPlane.y), 1, 1);
+        var q = projection.inverse * new Vector4(Mathf.Sign(clipPlane.x), Mathf.Sign(clipPlane.y), 1, 1);
         var c = clipPlane * (2 / Vector4.Dot(clipPlane, q));
         // Indices 2, 6, 10 and 14 are the third row in column-major order. It becomes c minus the
         // fourth row, so the near plane turns into clipPlane.
@@ -42,7 +42,7 @@ public class ObliqueNear : MonoBehaviour
         var planePosition = worldToCamera.MultiplyPoint(plane.position);
         // Only the plane's position is used. Its normal is always world down, not the transform's
         // rotation.
-        var planeNormal = (worldToCamera).MultiplyVector(-Vector3.up).normalized;
+        var planeNormal = worldToCamera.MultiplyVector(-Vector3.up).normalized;
         var clipPlane = new Vector4();
         clipPlane = planeNormal;
         clipPlane.w = -Vector3.Dot(planeNormal, planePosition);

@@ -14,7 +14,7 @@ public class RollABall : MonoBehaviour
     {
         // Uses the x extent as the radius for the circumference.
         circ = 2 * Mathf.PI * collider.bounds.extents.x;
-        previousPosition = (transform).position;
+        previousPosition = transform.position;
     }
     
     public virtual void Update ()
@@ -27,11 +27,11 @@ public class RollABall : MonoBehaviour
     
     public virtual void LateUpdate ()
     {
-        var movementDMinusY = (transform).position - previousPosition;
+        var movementDMinusY = transform.position - previousPosition;
         // The axis is horizontal and perpendicular to the move, and vertical motion is dropped.
         // With radius 0.5, moving 1.57 units turns the ball 180 degrees.
         movementDMinusY = new Vector3(movementDMinusY.z, 0, -movementDMinusY.x);
-        (transform).Rotate(movementDMinusY / circ * 360, Space.World);
-        previousPosition = (transform).position;
+        transform.Rotate(movementDMinusY / circ * 360, Space.World);
+        previousPosition = transform.position;
     }
 }
