@@ -25,10 +25,7 @@ public class Achievement
     {
         // On a new object initialized is always false, so this branch always runs; the assignments
         // below then set the same defaults again.
-        if (this.initialized)
-        {
-        }
-        else
+        if (!this.initialized)
         {
             this.isLocked = true;
             this.initialized = true;
@@ -41,10 +38,7 @@ public class Achievement
 
     public Achievement(int theID)
     {
-        if (this.initialized)
-        {
-        }
-        else
+        if (!this.initialized)
         {
             this.isLocked = true;
             this.initialized = true;

@@ -9,8 +9,8 @@ public class MyBinder : SerializationBinder
 
 	public override Type BindToType(string assemblyName, string typeName)
 	{
-		string text = ((!assemblyName.StartsWith("oldAssemblyName")) ? assemblyName : assemblyToUse);
-		string typeName2 = typeName + ", " + text;
-		return Type.GetType(typeName2);
+		string assembly = assemblyName.StartsWith("oldAssemblyName") ? assemblyToUse : assemblyName;
+		string fullTypeName = typeName + ", " + assembly;
+		return Type.GetType(fullTypeName);
 	}
 }

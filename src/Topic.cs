@@ -696,9 +696,7 @@ public class Topic
 	
 	public virtual int ValAsInt()
 	{
-		int theVal;
 		// The cast truncates toward zero, so 1.5 becomes 1.
-		theVal = (int)val;
-		return theVal;
+		return (int)val;
 	}
 }
