@@ -62,9 +62,8 @@ public class ObjectLabel : MonoBehaviour {
 					// Alpha falls from 1 to 0 over duration seconds; with 1.25 and scroll 1.75 the
 					// label rises about 2.2 units before being destroyed.
 					alpha -= Time.deltaTime/duration;
-					float a = alpha;
 					Color newColor = this.GetComponent<GUIText>().color;
-					newColor.a = a;
+					newColor.a = alpha;
 					this.GetComponent<GUIText>().color = newColor;
 				} else {
 					Destroy(this.transform.gameObject);
@@ -77,9 +76,8 @@ public class ObjectLabel : MonoBehaviour {
 					thisTransform.position = cam.WorldToViewportPoint(target + offset);
 					
 					alpha -= Time.deltaTime/duration;
-					float a = alpha;
 					Color newColor = this.GetComponent<GUIText>().color;
-					newColor.a = a;
+					newColor.a = alpha;
 					this.GetComponent<GUIText>().color = newColor;
 				} else {
 					Destroy(this.transform.gameObject);

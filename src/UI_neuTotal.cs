@@ -52,8 +52,7 @@ public class UI_neuTotal : MonoBehaviour {
 		//hide the free neu "+5" text stuff
 		plusRect.gameObject.SetActive(false);
 		// Popup rests at y=-10 while hidden. Each tick restarts it at y=-12.
-		var x = -10; 
-		plusRect.anchoredPosition = new Vector2( plusRect.anchoredPosition.x , x);
+		plusRect.anchoredPosition = new Vector2( plusRect.anchoredPosition.x , -10);
 		plusAlien.gameObject.SetActive(false);
 		freeColor = -1;
 
@@ -89,8 +88,7 @@ public class UI_neuTotal : MonoBehaviour {
 		//set free tick text when tick happens
 		if(isTick){
 			plusRect.gameObject.SetActive(true);
-			var x = -12;
-			plusRect.anchoredPosition = new Vector2( plusRect.anchoredPosition.x , x);
+			plusRect.anchoredPosition = new Vector2( plusRect.anchoredPosition.x , -12);
 			plusText.text = "+" + cons.BigFormat(sScript.saveTable[activeIndex].nps);
 			// Starts at alpha 0.75, so the 0.75 per second fade below gives about one second of
 			// visibility.

@@ -131,13 +131,11 @@ public class cellScript : MonoBehaviour
 				//Set max level
 				if (theTopics [id].lvl == theTopics [id].maxLvl) {
 						SetButton ("Maximum Level Reached");
-						float f = 0.3f;
 						Color c = btnImage.color;
-						c.a = f;
+						c.a = 0.3f;
 						btnImage.color = c;
-						float f2 = 0.5f;
 						Color c2 = buttonTxt.color;
-						c2.a = f2;
+						c2.a = 0.5f;
 						buttonTxt.color = c2;
 						ToggleAlien (false);
 						ToggleDM (false);
@@ -147,15 +145,13 @@ public class cellScript : MonoBehaviour
 				} else {
 
 						//gui button transparency
-						float f = 0.8f;
 						Color c = btnImage.color;
-						c.a = f;
+						c.a = 0.8f;
 						btnImage.color = c;
-						int i = 1;
 						Color c2 = buttonTxt.color;
 						// An alpha of 1 makes the text fully opaque again after the faded max
 						// level state.
-						c2.a = i;
+						c2.a = 1;
 						buttonTxt.color = c2;
 
 						ToggleNeu (true);

@@ -351,9 +351,8 @@ public class playerScript : MonoBehaviour
 			if(speedBoost)
 			{
 				spriteRend.color = Color.green;
-				float a = 0.75f;
 				Color temp = spriteRend.color;
-				temp.a = a;
+				temp.a = 0.75f;
 				spriteRend.color = temp;
 			}
 			else if(sizeBoost)
@@ -363,17 +362,15 @@ public class playerScript : MonoBehaviour
 			else if(gravBoost)
 			{
 				spriteRend.color = Color.red;
-				float a = 0.75f;
 				Color temp = spriteRend.color;
-				temp.a = a;
+				temp.a = 0.75f;
 				spriteRend.color = temp;
 			}
 			else
 			{
 				spriteRend.color = Color.white;
-				float a = 0.75f;
 				Color temp = spriteRend.color;
-				temp.a = a;
+				temp.a = 0.75f;
 				spriteRend.color = temp;
 			}
 		}

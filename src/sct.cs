@@ -24,9 +24,8 @@ public class sct : MonoBehaviour
     {
         // Start runs after a SetText call made in the same frame as spawning, so the alpha always
         // restarts at 1 whatever colour was passed.
-        var alpha = 1;
         var startColor = txt.color;
-        startColor.a = alpha;
+        startColor.a = 1;
         txt.color = startColor;
     }
     
