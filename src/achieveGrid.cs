@@ -28,18 +28,18 @@ public class achieveGrid : MonoBehaviour {
 		for(var i=0; i<cons.totalAchieve; ++i ){
 			
 			//create an achievement cell obj
-			Transform gobj = (Transform)GameObject.Instantiate(cellPrefab, cellPrefab.position, cellPrefab.rotation); 
+			Transform cell = (Transform)GameObject.Instantiate(cellPrefab, cellPrefab.position, cellPrefab.rotation); 
 			
 			//set which grid it's in
-			gobj.SetParent (this.gameObject.transform);
+			cell.SetParent (this.gameObject.transform);
 			
 			//connect to cell script for sending the achievement id
-            achieveCell acs = (achieveCell)gobj.GetComponent(typeof(achieveCell));
+            achieveCell acs = (achieveCell)cell.GetComponent(typeof(achieveCell));
 			//get id from the loop
 			acs.SetID(i);
 			
 			//set scale to 1
-			((RectTransform)gobj.GetComponent(typeof(RectTransform))).localScale = new Vector3(1,1,1);
+			((RectTransform)cell.GetComponent(typeof(RectTransform))).localScale = new Vector3(1,1,1);
 			
 			//increase grid size and center...
 			var newHeight = rect.sizeDelta.y + 130;

@@ -79,16 +79,16 @@ public class menuLoadScript : MonoBehaviour {
 	}
 
 	public void ButtonNewGame(){
-		string type = input.GetComponent<InputField> ().text;
+		string fileName = input.GetComponent<InputField> ().text;
 
 		// An empty name or one matching an existing save is refused, so two slots never share a
 		// name.
-		if (saveList.Contains (type) || type == string.Empty)
+		if (saveList.Contains (fileName) || fileName == string.Empty)
 			print ("Name already exists.");
 		else {
-			sScript.NewSave(type);
-			PlayerPrefs.SetString ("Player", type);
-			sScript.SetPlayer (type);
+			sScript.NewSave(fileName);
+			PlayerPrefs.SetString ("Player", fileName);
+			sScript.SetPlayer (fileName);
 			Application.LoadLevel ("menuMain");
 		}
 	}
@@ -96,21 +96,21 @@ public class menuLoadScript : MonoBehaviour {
 	public void CreateNewFile(){
 		// Takes the first unused name from "Colony 1" to "Colony 6"; each check runs only if the
 		// one before it found a clash, so if all six exist it reuses "Colony 6".
-		string type = "Colony 1";	//establish file name in local string
-		if (saveList.Contains (type))
-			type = "Colony 2";
-				if (saveList.Contains (type))
-					type = "Colony 3";
-						if (saveList.Contains (type))
-							type = "Colony 4";
-								if (saveList.Contains (type))
-									type = "Colony 5";
-										if (saveList.Contains (type))
-											type = "Colony 6";
+		string fileName = "Colony 1";	//establish file name in local string
+		if (saveList.Contains (fileName))
+			fileName = "Colony 2";
+				if (saveList.Contains (fileName))
+					fileName = "Colony 3";
+						if (saveList.Contains (fileName))
+							fileName = "Colony 4";
+								if (saveList.Contains (fileName))
+									fileName = "Colony 5";
+										if (saveList.Contains (fileName))
+											fileName = "Colony 6";
 
-		sScript.NewSave(type);
-		PlayerPrefs.SetString ("Player", type);
-		sScript.SetPlayer (type);
+		sScript.NewSave(fileName);
+		PlayerPrefs.SetString ("Player", fileName);
+		sScript.SetPlayer (fileName);
 		Application.LoadLevel ("menuMain");	
 	}
 

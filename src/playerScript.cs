@@ -420,7 +420,6 @@ public class playerScript : MonoBehaviour
 			}
 			
 			Vector2 mousePos=new Vector2();
-			RaycastHit2D hit = new RaycastHit2D();
 			
 			if(Input.GetMouseButtonDown(0))
 			{
@@ -495,8 +494,8 @@ public class playerScript : MonoBehaviour
 		int chestCount=0;
 		int yCount=0,bCount=0,pCount=0,rCount=0,gCount=0;
 		
-		int soundint = UnityEngine.Random.Range(0, rescueClips.Length);
-		if (isSound) AudioSource.PlayClipAtPoint(rescueClips[soundint], center);
+		int soundIndex = UnityEngine.Random.Range(0, rescueClips.Length);
+		if (isSound) AudioSource.PlayClipAtPoint(rescueClips[soundIndex], center);
 
 		
 		for(int i=0;i<hitColliders.Length;i++)

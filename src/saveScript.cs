@@ -40,10 +40,9 @@ public class saveScript : MonoBehaviour {
 		
 		if (!skipSplash){
 			if(fader){
-				int	alpha;
 				Color c;
 				c = fader.color;
-				c.a = alpha = 0;
+				c.a = 0;
 				fader.color = c;
 				StartCoroutine(Fade(2f, 1));	//fade in
 				yield return new WaitForSeconds(4);

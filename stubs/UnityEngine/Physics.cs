@@ -18,7 +18,6 @@ namespace UnityEngine {
 		internal float WorldRadius => radius * System.Math.Max(System.Math.Abs(transform.lossyScale.x), System.Math.Abs(transform.lossyScale.y));
 	}
 
-	public struct RaycastHit2D { }
 	public struct ContactPoint2D { }
 	public class Collision2D { }
 
