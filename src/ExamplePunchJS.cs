@@ -17,7 +17,4 @@ public class ExamplePunchJS : MonoBehaviour{
 		// Re-queues itself on completion, so the punch repeats indefinitely.
 		LeanTween.rotate( gameObject, new Vector3(-40,10,0), 1.0f ).setOnComplete(this.punchTest).setEase(LeanTweenType.punch);
 	}
-
-	public virtual void Main(){
-	}
 }

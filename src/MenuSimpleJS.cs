@@ -14,7 +14,4 @@ public class MenuSimpleJS : MonoBehaviour{
 		if(GUI.Button( bRect.rect, "Scale" ))
 			LeanTween.scale( bRect, new Vector2(bRect.rect.width,bRect.rect.height)*1.3f, 0.25f );
 	}
-
-	public virtual void Main(){
-	}
 }

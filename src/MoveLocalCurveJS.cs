@@ -69,7 +69,4 @@ public class MoveLocalCurveJS : MonoBehaviour{
 			ltLogo.transform.localPosition};
 		LeanTween.moveLocal( ltLogo, path, 3.0f).setEase(LeanTweenType.easeInQuad).setOrientToPath(true).setUseEstimatedTime(useEstimatedTime);
 	}
-
-	public virtual void Main(){
-	}
 }

@@ -16,7 +16,4 @@ public class SlideImageIn : MonoBehaviour{
 	public virtual void OnGUI(){
 		GUI.DrawTexture(grumpyRect.rect, grumpy);
 	}
-
-	public virtual void Main(){
-	}
 }

@@ -83,7 +83,7 @@ public class enemyScript : MonoBehaviour
 						rigidbody2D.gravityScale = 0;
 
 						//attract to BH
-						Vector2 posRelative = (Vector2)(blackHoleObject.transform.position - transform.position);
+						Vector2 posRelative = blackHoleObject.transform.position - transform.position;
 						float r2 = posRelative.sqrMagnitude;
 						if (r2 <= 0.0001f) // already in target, don't move, and avoid dividing by zero
 								return;

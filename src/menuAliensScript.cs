@@ -399,12 +399,12 @@ public class menuAliensScript : MonoBehaviour
 				// 1.1^8 ≈ 2.14). Cost therefore rises in whole-number steps.
 				long baseMulti = (long) Mathf.Pow(1.1f, sScript.saveTable[activeIndex].colony[i]);
 
-				nextCost[i] = (BigInteger) (baseMulti * cons.colBaseCost[i]);
+				nextCost[i] = baseMulti * cons.colBaseCost[i];
 				
 				// Only colony type 3 gets the research[20] percentage discount. It applies only
 				// once that research has at least one level.
 				if (i == 3 && sScript.saveTable[activeIndex].research[20].lvl > 0) {
-					float multi = (float) BigInteger.ToUInt64(nextCost[3]) * (sScript.saveTable[activeIndex].research[20].val * 0.01f);
+					float multi = BigInteger.ToUInt64(nextCost[3]) * (sScript.saveTable[activeIndex].research[20].val * 0.01f);
 					nextCost[3] = nextCost[3] - (int) multi;
 				}
 			}
@@ -635,11 +635,4 @@ public class menuAliensScript : MonoBehaviour
 			DisplayMessage("Unlock by colonizing the universe.", 3, Color.red, 30, false);
 		}
 	}
-
-
-
-	public virtual void  Main()
-	{
-	}
-
 }

@@ -677,8 +677,8 @@ public class playerScript : MonoBehaviour
 			DisplaySCT(transform.position,neuGain.ToString(),Color.green,50);
 			// The neu-doubled research doubles what is banked, but the floating text shows the
 			// undoubled value.
-			if(isNeuDoubled) sessNeu += (BigInteger)(neuGain*2);
-			else sessNeu += (BigInteger)neuGain;
+			if(isNeuDoubled) sessNeu += neuGain*2;
+			else sessNeu += neuGain;
 		}
 		
 		// Each extra same-colour alien in one capture raises the running multi by one, clamped to

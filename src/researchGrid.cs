@@ -108,8 +108,4 @@ public class researchGrid : MonoBehaviour
 	{
 		StartCoroutine(BuildCells());
 	}
-
-	public virtual void Main()
-	{
-	}
 }
